@@ -22,6 +22,7 @@ namespace Tomb
         {
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterScreen;
+            // ClientSize before ControlBox: the other order leaves Mono's window short of its Cancel button.
             ClientSize = new Size(400, 110);
             ControlBox = false;
             Controls.Add(new Label { Text = title, Location = new Point(12, 12), Size = new Size(376, 20) });
