@@ -32,7 +32,15 @@ namespace Example
                 return;
             }
             bool exported = false;
-            AppManager.Dialog.ShowProgressBar(bar => exported = new ExportListTombInfomation(args[1]).Export(bar, tombs), "Đang xuất danh sách mộ phần", "Xuất Excel");
+            try
+            {
+                AppManager.Dialog.ShowProgressBar(bar => exported = new ExportListTombInfomation(args[1]).Export(bar, tombs), "Đang xuất danh sách mộ phần", "Xuất Excel");
+            }
+            catch (Exception ex)
+            {
+                AppManager.Dialog.Error("Không xuất được danh sách mộ phần: " + ex.Message);
+                return;
+            }
             if (exported)
             {
                 AppManager.Dialog.Accept("Đã xuất danh sách mộ phần ra tệp " + args[1]);

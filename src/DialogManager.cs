@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -9,27 +10,27 @@ namespace Tomb
         public DialogResult Accept(string messenger)
         {
             FormShowDialog objFrm = new FormShowDialog(messenger, DialogIcon.Acccept);
-            return objFrm.ShowDialog();
+            using (objFrm) return objFrm.ShowDialog();
         }
         public DialogResult Warning(string messenger)
         {
             FormShowDialog objFrm = new FormShowDialog(messenger, DialogIcon.Warning);
-            return objFrm.ShowDialog();
+            using (objFrm) return objFrm.ShowDialog();
         }
         public DialogResult Error(string messenger)
         {
             FormShowDialog objFrm = new FormShowDialog(messenger, DialogIcon.Error);
-            return objFrm.ShowDialog();
+            using (objFrm) return objFrm.ShowDialog();
         }
         public DialogResult Information(string messenger)
         {
             FormShowDialog objFrm = new FormShowDialog(messenger, DialogIcon.Information);
-            return objFrm.ShowDialog();
+            using (objFrm) return objFrm.ShowDialog();
         }
         public DialogResult Confirm(string messenger)
         {
             FormShowDialog objFrm = new FormShowDialog(messenger, DialogIcon.Question);
-            return objFrm.ShowDialog();
+            using (objFrm) return objFrm.ShowDialog();
         }
         /// <summary>
         /// Runs the action on a worker thread while the progress bar shows; the action receives the
@@ -40,17 +41,20 @@ namespace Tomb
             using (var objProgressBar = new ProgressBarManager())
             {
                 objProgressBar.fncCreateProgressBar(title);
+                Exception error = null;
                 // The thread is only assigned here; starting it is left to fncStartProgressBar.
                 objProgressBar.ProcessThread = new Thread(() =>
                 {
-                    action?.Invoke(objProgressBar);
-                    // Set after the action returns, so the bar can close once the work ends; if
-                    // the action throws, this line is skipped.
+                    try { action?.Invoke(objProgressBar); }
+                    catch (Exception ex) { error = ex; }
+                    // Set once the action ends, even when it throws, so the bar closes; the
+                    // error is thrown again on the caller's thread.
                     objProgressBar.CompleteProcess = true;
                 });
                 // Disposal at the end of the using block follows this call, so the bar must
                 // outlive the work.
                 objProgressBar.fncStartProgressBar(titleBar, true);
+                if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             }
         }
     }

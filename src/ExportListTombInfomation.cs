@@ -30,8 +30,9 @@ namespace Tomb
             ShowGridLines = false;
             //Create Title
             SetValue(rowTitle, Option.EnumColumn.STT.ToInt(), "Danh Sách Thông Tin Mộ Phần Các Thành Viên Trong Dòng Họ");
-            Font fontTitle = new Font(new FontFamily("Calibri"), 20, FontStyle.Bold);
-            SetFont(rowTitle, Option.EnumColumn.STT.ToInt(), fontTitle);
+            using (FontFamily familyTitle = new FontFamily("Calibri"))
+            using (Font fontTitle = new Font(familyTitle, 20, FontStyle.Bold))
+                SetFont(rowTitle, Option.EnumColumn.STT.ToInt(), fontTitle);
             SetHorizontalAlignmentOfCell(rowTitle, Option.EnumColumn.STT.ToInt(), EnumAlignmentHorizontal.Center);
             SetCellBackColor(rowTitle, Option.EnumColumn.STT.ToInt(), Color.FromArgb(198,224,180), Color.Black);
             // The title and date rows are merged across every column from STT to Link, so their

@@ -62,6 +62,8 @@ namespace Tomb.Tests
             Assert.NotEqual(caller, worker);
             Assert.True(finished);
             Assert.True(cancelled);
+            var error = new IOException("Không ghi được tệp");
+            Assert.Same(error, Assert.Throws<IOException>(() => AppManager.Dialog.ShowProgressBar(bar => throw error)));
         }
 
         [Fact]
