@@ -98,7 +98,7 @@ namespace Tomb
                 {
                 }
                 row++;
-                progressBar.Percent = progressBar.fncCalculatePercent2(progressBar.count += 1, progressBar.total);
+                progressBar.Percent = progressBar.fncCalculatePercent(progressBar.count += 1, progressBar.total);
             });
             // A cancel returns before Save, so nothing is written to the file and the bar stops
             // short of its total.
@@ -114,7 +114,7 @@ namespace Tomb
             // row 5 only.
             SetBorderRangeCell(rowHeader, (row-1), Option.EnumColumn.STT.ToInt(), Option.EnumColumn.Link.ToInt());
             Save();
-            progressBar.Percent = progressBar.fncCalculatePercent2(progressBar.count += 1, progressBar.total);
+            progressBar.Percent = progressBar.fncCalculatePercent(progressBar.count += 1, progressBar.total);
             return true;
         }
     }

@@ -52,7 +52,7 @@ namespace Tomb
             ShowDialog();
         }
 
-        public int fncCalculatePercent2(int count, int total)
+        public int fncCalculatePercent(int count, int total)
         {
             return total > 0 ? Math.Min(100, count * 100 / total) : 0;
         }
