@@ -80,7 +80,7 @@ namespace Tomb
                 SetValue(row, Option.EnumColumn.STT.ToInt(), (row - rowData + 1).ToString());
                 SetValue(row, Option.EnumColumn.Name.ToInt(), tomb.Name);
                 SetValue(row, Option.EnumColumn.Gender.ToInt(), tomb.Gender);
-                SetValue(row, Option.EnumColumn.LevelInFamily.ToInt(), (object)tomb.LevelInFamily);
+                SetValue(row, Option.EnumColumn.LevelInFamily.ToInt(), tomb.LevelInFamily);
                 SetValue(row, Option.EnumColumn.BirthDay.ToInt(), tomb.BirthDay);
                 SetValue(row, Option.EnumColumn.DeathDay.ToInt(), tomb.DeadDay);
                 SetValue(row, Option.EnumColumn.Age.ToInt(), tomb.Age);
