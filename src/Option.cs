@@ -3,10 +3,7 @@ namespace Tomb
     public class Option
     {
         public static string LinkGooleMap = "https://www.google.com/maps/place/";
-        /// <summary>
-        /// The doubled braces leave {0} and {1} as format slots for later string.Format.
-        /// </summary>
-        public static string APIFormat = $"https://www.google.com/search?tbm=map&authuser=0&hl=vi&q={{0}},{{1}}";
+        public static string APIFormat = "https://www.google.com/search?tbm=map&authuser=0&hl=vi&q={0},{1}";
         public static string[] ColumnNames = { "STT", "Tên thành viên", "Giới tính", "Đời", "Ngày sinh", "Ngày mất", "Hưởng dương/ Thọ", "Nơi mất", "Nơi an táng" };
         public enum EnumColumn
         {
